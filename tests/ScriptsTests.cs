@@ -75,6 +75,15 @@ public class ScriptsTests {
     }
 
     [Fact]
+    public void FarthestLayerFollowsTheCameraWhenDepthsDifferByLessThanOne() {
+        var farthest = At(0, 0, 10.7f).transform;
+        var parallax = Scene(At(0, 0, 10.2f).transform, At(0, 0, 5).transform, farthest);
+        parallax.Start();
+        Move(parallax, 4, 0);
+        AssertAt(farthest, 4, 0, 10.7f);
+    }
+
+    [Fact]
     public void AddedLayerMovesAndDeepensTheScene() {
         var parallax = Scene();
         parallax.Start();

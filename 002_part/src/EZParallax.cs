@@ -99,7 +99,7 @@ public class EZParallax : UnityEngine.MonoBehaviour {
         valArray = ((UnityScript.Lang.Array)array);
         // Sorts in descending order, so array[0] is the largest element-minus-player z. An empty
         // parallaxElements makes the array[0] read throw.
-        valArray.sort(new UnityScript.Lang.Array.Comparison((x, y) => (int)((float)y - (float)x)));
+        valArray.sort(new UnityScript.Lang.Array.Comparison((x, y) => System.Math.Sign((float)y - (float)x)));
         array = ((float[])valArray.ToBuiltin(typeof(float)));
         valArray.Clear();
         maxDist = array[0];
