@@ -69,8 +69,9 @@ static class Program {
                     parallax.parallaxElements = parallax.parallaxElements.Append(At(Parse(value)).transform).ToArray();
                     break;
                 case "speed":
-                    parallax.parallaxSpeedScalarX = Parse(value).x;
-                    parallax.parallaxSpeedScalarY = Parse(value).y;
+                    var scalars = Parse(value);
+                    parallax.parallaxSpeedScalarX = scalars.x;
+                    parallax.parallaxSpeedScalarY = scalars.y;
                     break;
                 case "move":
                     if (!started)
