@@ -95,6 +95,22 @@ public class ScriptsTests {
     }
 
     [Fact]
+    public void AddedAndRemovedLayersAreMeasuredFromThePlayersDepth() {
+        var layer = At(0, 0, 10).transform;
+        var parallax = Scene(layer);
+        parallax.playerObj = At(0, 0, 5);
+        parallax.Start();
+        var added = At(0, 0, 15).transform;
+        parallax.AddNewParallaxingElement(added);
+        Move(parallax, 4, 0);
+        AssertAt(added, 4, 0, 15);
+        AssertAt(layer, 2, 0, 10);
+        parallax.RemoveParallaxingElement(added);
+        Move(parallax, 1, 0);
+        AssertAt(layer, 5, 0, 10);
+    }
+
+    [Fact]
     public void RemovingTheFarthestLayerKeepsTheOthersOffsets() {
         var parallax = Scene();
         var layers = parallax.parallaxElements;

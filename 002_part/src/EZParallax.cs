@@ -128,8 +128,8 @@ public class EZParallax : UnityEngine.MonoBehaviour {
             (targetElement.position.x - mainCamera.transform.position.x),
             (targetElement.position.y - mainCamera.transform.position.y), 0));
         startingOffsets = ((UnityEngine.Vector3[])valArray2.ToBuiltin(typeof(UnityEngine.Vector3)));
-        if (targetElement.position.z > maxDist) {
-            maxDist = targetElement.position.z;
+        if ((targetElement.position.z - playerObj.transform.position.z) > maxDist) {
+            maxDist = (targetElement.position.z - playerObj.transform.position.z);
             maxDistDiv = (1 / maxDist);
         }
     }
@@ -147,8 +147,8 @@ public class EZParallax : UnityEngine.MonoBehaviour {
                 valArray2.RemoveAt(index);
                 startingOffsets =
                     ((UnityEngine.Vector3[])valArray2.ToBuiltin(typeof(UnityEngine.Vector3)));
-                // The cached maximum is recomputed only when the removed element's z equals it.
-                if (targetElement.position.z == maxDist)
+                // The cached maximum is recomputed only when the removed element's depth equals it.
+                if ((targetElement.position.z - playerObj.transform.position.z) == maxDist)
                     EstablishMaxDistance();
                 // Stops at the first match because both arrays were just rebuilt.
                 break;
