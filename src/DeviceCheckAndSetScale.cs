@@ -37,8 +37,8 @@ ContinueLabelIPhoneP,ContinueLabelIPadP;
 	/// </summary>
 	void Awake()
 	{
-		// Both casts are needed; integer division would give 2048/1536 = 1.
-		this.aspectRatio = ((float)Screen.height / (float)Screen.width) * 1.0f;
+		// The cast is needed; integer division would give 2048/1536 = 1.
+		this.aspectRatio = (float)Screen.height / Screen.width;
 		this.FindDeviceAndAssingPos(this.GetDevice());
 	}
 	// Use this for initialization
