@@ -38,36 +38,29 @@ public class EZParallax : UnityEngine.MonoBehaviour {
         int index;
         // Layers are only repositioned while the camera has a Camera component reporting non-zero
         // velocity.
-        if (mainCamera.GetComponent<UnityEngine.Camera>().velocity != new UnityEngine.Vector3(0, 0, 0) &&
+        if (mainCamera.GetComponent<UnityEngine.Camera>().velocity != UnityEngine.Vector3.zero &&
             initialized) {
             index = 0;
-            float num2;
-            UnityEngine.Vector3 vector2;
-            float num3;
-            UnityEngine.Vector3 vector3;
             // The index advances even for null entries, which keeps startingOffsets aligned with
             // parallaxElements.
             foreach (var element in parallaxElements) {
                 if (element) {
-                    num2 = UnityEngine.Mathf.Abs((element.position.z - playerObj.transform.position.z));
-                    vector2 = (mainCamera.transform.position - camStartVect);
-                    num3 = 0;
-                    vector3 = new UnityEngine.Vector3();
+                    var depth = UnityEngine.Mathf.Abs(element.position.z - playerObj.transform.position.z);
+                    var cameraMoved = mainCamera.transform.position - camStartVect;
                     // The factor is (maxDist ± depth) / maxDist. With maxDist 10 and depth 4, a
                     // layer on this side of the player gets 1.4 and a layer beyond it gets 0.6. A
                     // layer at depth 10 gets 0, so it tracks the camera.
+                    float factor;
                     if (playerObj.transform.position.z > element.position.z)
-                        num3 = ((maxDist + num2) * maxDistDiv);
+                        factor = (maxDist + depth) * maxDistDiv;
                     else
-                        num3 = UnityEngine.Mathf.Abs(((maxDist - num2) * maxDistDiv));
+                        factor = UnityEngine.Mathf.Abs((maxDist - depth) * maxDistDiv);
                     // The layer factor blends two extremes. At 1 the element stays at its start
                     // world position, since cam.x minus (cam.x minus start.x) is start.x, and the
                     // offset restores it. At 0 it moves fully with the camera.
-                    var x = ((mainCamera.transform.position.x - (vector2.x * num3)) * parallaxSpeedScalarX);
-                    var num6 = ((mainCamera.transform.position.y - (vector2.y * num3)) * parallaxSpeedScalarY);
-                    UnityEngine.Vector3 position = element.position;
-                    vector3 = new UnityEngine.Vector3(x, num6, position.z);
-                    element.position = (vector3 + startingOffsets[index]);
+                    var x = (mainCamera.transform.position.x - cameraMoved.x * factor) * parallaxSpeedScalarX;
+                    var y = (mainCamera.transform.position.y - cameraMoved.y * factor) * parallaxSpeedScalarY;
+                    element.position = new UnityEngine.Vector3(x, y, element.position.z) + startingOffsets[index];
                 }
 
                 index++;
